@@ -640,9 +640,8 @@ namespace SPOnlineDownloader
                         if (!Directory.Exists(folderpath))
                         {
                             Directory.CreateDirectory(folderpath);
-
-                            GetIncrementDownloadFoldersAndFiles(folder, clientContext, folderpath, strDocumentlibrary, strSiteUrl, strUserName, strPassword);
                         }
+                        GetIncrementDownloadFoldersAndFiles(folder, clientContext, folderpath, strDocumentlibrary, strSiteUrl, strUserName, strPassword);
                     }
 
                 }
