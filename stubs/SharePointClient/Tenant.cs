@@ -1,6 +1,5 @@
 // Stand-in for the SharePoint Online tenant administration client (CSOM): the tenant URL is a folder,
 // and its sub-folders, in name order, are its site collections.
-using System;
 using System.IO;
 using System.Linq;
 using Microsoft.SharePoint.Client;
@@ -18,7 +17,7 @@ namespace Microsoft.Online.SharePoint.TenantAdministration
 
         public SPOSitePropertiesEnumerable GetSiteProperties(int startIndex, bool includeDetail)
         {
-            return new SPOSitePropertiesEnumerable(Directory.GetDirectories(_context.Url).OrderBy(path => path, StringComparer.Ordinal)
+            return new SPOSitePropertiesEnumerable(Web.InNameOrder(Directory.GetDirectories(_context.Url))
                 .Skip(startIndex).Select(path => new SiteProperties(Path.GetFileName(path), path)));
         }
     }

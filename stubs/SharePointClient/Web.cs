@@ -47,8 +47,13 @@ namespace Microsoft.SharePoint.Client
 
         private IEnumerable<string> SubFolders(bool blnWebs)
         {
-            return Directory.GetDirectories(Url).OrderBy(path => path, StringComparer.Ordinal)
+            return InNameOrder(Directory.GetDirectories(Url))
                 .Where(path => System.IO.File.Exists(Path.Combine(path, WEB_FILE)) == blnWebs);
+        }
+
+        internal static IEnumerable<string> InNameOrder(string[] paths)
+        {
+            return paths.OrderBy(path => path, StringComparer.Ordinal);
         }
 
         // The lines "strWord KEY: VALUE" of the site's web.txt, as KEY and VALUE.
@@ -126,17 +131,12 @@ namespace Microsoft.SharePoint.Client
 
         public ClientObjectCollection<Folder> Folders
         {
-            get { return new ClientObjectCollection<Folder>(InNameOrder(Directory.GetDirectories(_path)).Select(path => new Folder(_web, path))); }
+            get { return new ClientObjectCollection<Folder>(Web.InNameOrder(Directory.GetDirectories(_path)).Select(path => new Folder(_web, path))); }
         }
 
         public ClientObjectCollection<File> Files
         {
-            get { return new ClientObjectCollection<File>(InNameOrder(Directory.GetFiles(_path)).Select(path => new File(_web, path))); }
-        }
-
-        private static IEnumerable<string> InNameOrder(string[] paths)
-        {
-            return paths.OrderBy(path => path, StringComparer.Ordinal);
+            get { return new ClientObjectCollection<File>(Web.InNameOrder(Directory.GetFiles(_path)).Select(path => new File(_web, path))); }
         }
     }
 
