@@ -41,8 +41,11 @@ namespace SPOnlineDownloader
             #region Suppress
             try
             {
+                if (IncreDownloadBackgroundWorker.IsBusy)
+                {
+                    return;
+                }
                 PROCESS = "NEWBACKUP";
-                _startDate = System.DateTime.Now;
 
                 if (!String.IsNullOrEmpty(txtSpSiteUrl.Text))
                 {
@@ -75,19 +78,23 @@ namespace SPOnlineDownloader
                             {
                                 if (lstSiteCollection.Items.Count > 0)
                                 {
-                                    foreach (var item in lstSiteCollection.Items)
+                                    if (!DownloadBackgroundWorker.IsBusy)
                                     {
-                                        workspace.Add(item.ToString());
-                                    }
+                                        _startDate = System.DateTime.Now;
+                                        foreach (var item in lstSiteCollection.Items)
+                                        {
+                                            workspace.Add(item.ToString());
+                                        }
 
                                   
-                                    lblTotal.Text = lstSiteCollection.Items.Count.ToString();
-                                    progressBar1.Maximum = workspace.Count();
-                                    progressBar1.Step = 1;
-                                    progressBar1.Value = 0;
-                                    lstViewer.Clear();
-                                    lblStartsOn.Text = _startDate.ToString("dd/MM/yyyy  HH:mm:ss");
-                                    _spLog.WriteToLogFile("Download process Started");
+                                        lblTotal.Text = lstSiteCollection.Items.Count.ToString();
+                                        progressBar1.Maximum = workspace.Count();
+                                        progressBar1.Step = 1;
+                                        progressBar1.Value = 0;
+                                        lstViewer.Clear();
+                                        lblStartsOn.Text = _startDate.ToString("dd/MM/yyyy  HH:mm:ss");
+                                        _spLog.WriteToLogFile("Download process Started");
+                                    }
 
                                     if (!DownloadBackgroundWorker.IsBusy)
                                     {
@@ -248,7 +255,7 @@ namespace SPOnlineDownloader
             catch (Exception ex)
             {
                 _spLog.WriteToLogFile(ex.Message);
-
+                throw;
             }
            
         }
@@ -486,8 +493,11 @@ namespace SPOnlineDownloader
             #region Suppress
             try
             {
+                if (DownloadBackgroundWorker.IsBusy)
+                {
+                    return;
+                }
                 PROCESS = "INCREMENTALBACKUP";
-                _startDate = System.DateTime.Now;
 
                 if (!String.IsNullOrEmpty(txtSpSiteUrl.Text))
                 {
@@ -520,19 +530,23 @@ namespace SPOnlineDownloader
                             {
                                 if (lstSiteCollection.Items.Count > 0)
                                 {
-                                    foreach (var item in lstSiteCollection.Items)
+                                    if (!IncreDownloadBackgroundWorker.IsBusy)
                                     {
-                                        workspace.Add(item.ToString());
+                                        _startDate = System.DateTime.Now;
+                                        foreach (var item in lstSiteCollection.Items)
+                                        {
+                                            workspace.Add(item.ToString());
+                                        }
+
+
+                                        lblTotal.Text = lstSiteCollection.Items.Count.ToString();
+                                        progressBar1.Maximum = workspace.Count();
+                                        progressBar1.Step = 1;
+                                        progressBar1.Value = 0;
+                                        lstViewer.Clear();
+                                        lblStartsOn.Text = _startDate.ToString("dd/MM/yyyy  HH:mm:ss");
+                                        _spLog.WriteToLogFile("Incremental Download process Started");
                                     }
-
-
-                                    lblTotal.Text = lstSiteCollection.Items.Count.ToString();
-                                    progressBar1.Maximum = workspace.Count();
-                                    progressBar1.Step = 1;
-                                    progressBar1.Value = 0;
-                                    lstViewer.Clear();
-                                    lblStartsOn.Text = _startDate.ToString("dd/MM/yyyy  HH:mm:ss");
-                                    _spLog.WriteToLogFile("Incremental Download process Started");
 
 
 
@@ -719,7 +733,7 @@ namespace SPOnlineDownloader
             catch (Exception ex)
             {
                 _spLog.WriteToLogFile(ex.Message);
-
+                throw;
             }
 
         }

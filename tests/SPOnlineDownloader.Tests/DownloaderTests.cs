@@ -146,9 +146,13 @@ namespace SPOnlineDownloader.Tests
                 LoadSiteCollection(form);
                 Click(form, "btnStart");
                 Assert.Equal("Stop BackUp", Find<Button>(form, "btnStart").Text);
+                // The other backup waits for this one.
+                Click(form, "btnIncreBackup");
+                Assert.Equal("Start Incremental BackUp", Find<Button>(form, "btnIncreBackup").Text);
 
                 Assert.Equal("Downloading Cancelled...", Run(form, "btnStart"));
                 Assert.Equal("Start BackUp", Find<Button>(form, "btnStart").Text);
+                Assert.Equal(2, Find<ProgressBar>(form, "progressBar1").Maximum);
             });
         }
 
