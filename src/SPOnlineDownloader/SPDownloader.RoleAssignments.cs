@@ -36,6 +36,7 @@ namespace SPOnlineDownloader
             }
             catch (System.Exception ex)
             {
+                throw;
             }
         }
     }

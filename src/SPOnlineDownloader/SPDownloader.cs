@@ -186,7 +186,7 @@ namespace SPOnlineDownloader
             catch (System.Exception ex)
             {
                 _spLog.WriteToLogFile(ex.Message);
-
+                blnLoadStatus = false;
             }
             return blnLoadStatus;
         }
@@ -230,6 +230,7 @@ namespace SPOnlineDownloader
             }
             catch (System.Exception ex)
             {
+                throw;
             }
 
         }
@@ -380,7 +381,7 @@ namespace SPOnlineDownloader
             catch (System.Exception ex)
             {
                 _spLog.WriteToLogFile(ex.Message);
-
+                blnLoadStatus = false;
             }
             return blnLoadStatus;
         }
@@ -426,6 +427,7 @@ namespace SPOnlineDownloader
             }
             catch (System.Exception ex)
             {
+                throw;
             }
 
         }
@@ -516,6 +518,7 @@ namespace SPOnlineDownloader
             catch (System.Exception ex)
             {
                 _spLog.WriteToLogFile(ex.Message);
+                throw;
             }
             return blnLoadStatus;
         }
@@ -613,7 +616,7 @@ namespace SPOnlineDownloader
             catch (System.Exception ex)
             {
                 _spLog.WriteToLogFile(ex.Message);
-
+                blnLoadStatus = false;
             }
             return blnLoadStatus;
         }
@@ -694,6 +697,7 @@ namespace SPOnlineDownloader
             }
             catch (System.Exception ex)
             {
+                throw;
             }
 
         }

@@ -138,6 +138,22 @@ namespace SPOnlineDownloader.Tests
             });
         }
 
+        // A folder stands where a file of the sub-site is to be copied: the site's load fails.
+        [Theory]
+        [InlineData("btnStart")]
+        [InlineData("btnIncreBackup")]
+        public void BackUp_CountsASiteWhoseFileCannotBeWrittenAsFailed(string strButton)
+        {
+            Directory.CreateDirectory(_tenant.Local(@"HR\Team\Shared", "notes.txt"));
+            WithForm(form =>
+            {
+                LoadSiteCollection(form);
+
+                Assert.Equal("Downloading Completed...", Run(form, strButton));
+                Assert.Equal(new[] { "0", "2" }, new[] { "lblSuccessed", "lblFailed" }.Select(name => Find<Label>(form, name).Text));
+            });
+        }
+
         [Fact]
         public void StopBackUp_CancelsTheRunningBackUp()
         {

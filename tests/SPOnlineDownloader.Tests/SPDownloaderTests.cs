@@ -19,6 +19,19 @@ namespace SPOnlineDownloader.Tests
             }
         }
 
+        [Fact]
+        public void LoadSite1_FailsWhenAFileCannotBeWritten()
+        {
+            using (var tenant = new TestTenant())
+            {
+                // A folder stands where a file of the second library is to be copied.
+                tenant.Write("tenant/HR/Pictures/logo.txt", "logo");
+                Directory.CreateDirectory(tenant.Local(@"HR\Pictures", "logo.txt"));
+
+                Assert.False(new SPDownloader().LoadSite1(Path.Combine(tenant.Tenant, "HR") + "/", "admin@contoso.com", "secret", tenant.LocalPath));
+            }
+        }
+
         // A user's permission reaches the folder, a group's through each of its users: an empty group gives none.
         [Theory]
         [InlineData("", "readme.txt", true)]
@@ -41,6 +54,20 @@ namespace SPOnlineDownloader.Tests
                     strSiteUrl, "admin@contoso.com", "secret");
 
                 Assert.Equal(blnApplied, Directory.Exists(strPath));
+            }
+        }
+
+        [Fact]
+        public void GetRoleAssignments_PassesOnAFailedLoad()
+        {
+            using (var tenant = new TestTenant())
+            {
+                string strSiteUrl = Path.Combine(tenant.Tenant, "HR") + "/";
+                var file = new ClientContext(strSiteUrl).Web.Lists.GetByTitle("Documents").RootFolder.Files.First();
+
+                // The site can't be reached when its permissions are read.
+                Assert.Throws<System.Net.WebException>(() => SPDownloader.GetRoleAssignments(file, new ClientContext(Path.Combine(tenant.Root, "gone")),
+                    Path.Combine(tenant.Root, "permissions"), strSiteUrl, "admin@contoso.com", "secret"));
             }
         }
     }
