@@ -473,7 +473,7 @@ namespace SPOnlineDownloader
             return webs;
         }
 
-        public bool GetSubSiteDocumentLibrary(string SiteUrl, string userName, string password, string localPath)
+        public bool GetSubSiteDocumentLibrary(string SiteUrl, string userName, string password, string localPath, bool blnIncrement = false)
         {
             string strSubCollectionSiteTitle = string.Empty;
             bool blnLoadStatus = false;
@@ -507,7 +507,14 @@ namespace SPOnlineDownloader
                             clientContext.Load(sharedDocumentsList);
 
                             string pathString = localPath + @"\" + strSubCollectionSiteTitle + @"\" + list.Title + @"\";
-                            GetFoldersAndFiles(rootFolder, clientContext, pathString, list.Title, SiteUrl, userName, password);
+                            if (blnIncrement)
+                            {
+                                GetIncrementDownloadFoldersAndFiles(rootFolder, clientContext, pathString, list.Title, SiteUrl, userName, password);
+                            }
+                            else
+                            {
+                                GetFoldersAndFiles(rootFolder, clientContext, pathString, list.Title, SiteUrl, userName, password);
+                            }
                             _spLog.WriteToLogFile("Completed Download Sharepoint Document Library:" + list.Title);
                             blnLoadStatus = true;
                         }
@@ -609,7 +616,7 @@ namespace SPOnlineDownloader
                         StrSubCollectionSiteUrl = eachweb.ToString();
                         StrSubCollectionSiteTitle = localPath + @"\" + strCollectionSiteTitle;
 
-                        GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionSiteTitle);
+                        GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionSiteTitle, true);
                     }
                 }
             }
@@ -662,7 +669,7 @@ namespace SPOnlineDownloader
                     //Check the same file in the local path and compare
                     if (System.IO.File.Exists(fileNamePath))
                     {
-                        DateTime localWriteTime = System.IO.File.GetLastWriteTime(fileNamePath);
+                        DateTime localWriteTime = System.IO.File.GetLastWriteTimeUtc(fileNamePath);
 
                         var d1 = localWriteTime.ToString();
                         if (DateCompare(d1, strSPFileDate))

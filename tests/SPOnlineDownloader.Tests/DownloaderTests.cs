@@ -175,17 +175,36 @@ namespace SPOnlineDownloader.Tests
         [Fact]
         public void IncrementalBackUp_FetchesOnlyNewAndChangedFiles()
         {
+            // On a machine ahead of UTC.
+            string strTimeZone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Kolkata");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                IncrementalBackUp();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", strTimeZone);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        private void IncrementalBackUp()
+        {
             WithForm(form =>
             {
                 LoadSiteCollection(form);
                 Run(form, "btnStart");
-                // As if that backup was made yesterday: since then holiday.txt has stayed, the others have changed.
-                foreach (string strCopy in new[] { @"HR\Documents|readme.txt", @"HR\Documents\Policies|leave.txt", @"HR\Documents\Policies|holiday.txt" })
+                // As if that backup was made an hour ago: since then holiday.txt and the sub-site's notes.txt have stayed, the others have changed.
+                foreach (string strCopy in new[] { @"HR\Documents|readme.txt", @"HR\Documents\Policies|leave.txt", @"HR\Documents\Policies|holiday.txt", @"HR\Team\Shared|notes.txt" })
                 {
-                    File.SetLastWriteTime(_tenant.Local(strCopy.Split('|')[0], strCopy.Split('|')[1]), DateTime.Now.AddDays(-1));
+                    File.SetLastWriteTime(_tenant.Local(strCopy.Split('|')[0], strCopy.Split('|')[1]), DateTime.Now.AddHours(-1));
                 }
-                File.SetLastWriteTime(Path.Combine(_tenant.Tenant, "HR/Documents/Policies/holiday.txt"), DateTime.Now.AddDays(-2));
+                File.SetLastWriteTime(Path.Combine(_tenant.Tenant, "HR/Documents/Policies/holiday.txt"), DateTime.Now.AddHours(-2));
+                File.SetLastWriteTime(Path.Combine(_tenant.Tenant, "HR/Team/Shared/notes.txt"), DateTime.Now.AddHours(-2));
                 DateTime holidayCopyTime = File.GetLastWriteTime(_tenant.Local(@"HR\Documents\Policies", "holiday.txt"));
+                DateTime notesCopyTime = File.GetLastWriteTime(_tenant.Local(@"HR\Team\Shared", "notes.txt"));
                 _tenant.Write("tenant/HR/Documents/readme.txt", "readme 2");
                 _tenant.Write("tenant/HR/Documents/Policies/leave.txt", "leave 2");
                 _tenant.Write("tenant/HR/Documents/Policies/new.txt", "new");
@@ -196,6 +215,7 @@ namespace SPOnlineDownloader.Tests
                 Assert.Equal("leave 2", File.ReadAllText(_tenant.Local(@"HR\Documents\Policies", "leave.txt")));
                 Assert.Equal("new", File.ReadAllText(_tenant.Local(@"HR\Documents\Policies", "new.txt")));
                 Assert.Equal(holidayCopyTime, File.GetLastWriteTime(_tenant.Local(@"HR\Documents\Policies", "holiday.txt")));
+                Assert.Equal(notesCopyTime, File.GetLastWriteTime(_tenant.Local(@"HR\Team\Shared", "notes.txt")));
             });
         }
 
