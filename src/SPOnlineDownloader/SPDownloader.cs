@@ -91,25 +91,30 @@ namespace SPOnlineDownloader
 
                 Tenant tenant = new Tenant(adminContext);
 
-                allSites = tenant.GetSiteProperties(0, true);
-                adminContext.Load(allSites);
-                adminContext.ExecuteQuery();
-
-                // Iterate through all site collections       
-                foreach (SiteProperties prop in allSites)
+                int intStartIndex = 0;
+                while (intStartIndex != -1)
                 {
+                    allSites = tenant.GetSiteProperties(intStartIndex, true);
+                    adminContext.Load(allSites);
+                    adminContext.ExecuteQuery();
 
-                    DataRow dr = dt.NewRow();
+                    // Iterate through all site collections       
+                    foreach (SiteProperties prop in allSites)
+                    {
 
-                    dr["SiteTitle"] = prop.Title;
+                        DataRow dr = dt.NewRow();
 
-                    if (prop.Url.EndsWith("/"))
-                        dr["SiteUrl"] = prop.Url;
-                    else
-                        dr["SiteUrl"] = prop.Url + "/";
+                        dr["SiteTitle"] = prop.Title;
 
-                    dt.Rows.Add(dr);
+                        if (prop.Url.EndsWith("/"))
+                            dr["SiteUrl"] = prop.Url;
+                        else
+                            dr["SiteUrl"] = prop.Url + "/";
 
+                        dt.Rows.Add(dr);
+
+                    }
+                    intStartIndex = allSites.NextStartIndex;
                 }
                 _spLog.WriteToLogFile("Completed getting the Site collection:");
                 return dt;

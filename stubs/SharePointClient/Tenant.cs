@@ -15,18 +15,27 @@ namespace Microsoft.Online.SharePoint.TenantAdministration
             _context = context;
         }
 
+        // The tenant gives its site collections a page at a time.
+        private const int PAGE_SIZE = 300;
+
         public SPOSitePropertiesEnumerable GetSiteProperties(int startIndex, bool includeDetail)
         {
-            return new SPOSitePropertiesEnumerable(Web.InNameOrder(Directory.GetDirectories(_context.Url))
-                .Skip(startIndex).Select(path => new SiteProperties(Path.GetFileName(path), path)));
+            string[] paths = Web.InNameOrder(Directory.GetDirectories(_context.Url)).ToArray();
+            int nextStartIndex = startIndex + PAGE_SIZE;
+            return new SPOSitePropertiesEnumerable(paths.Skip(startIndex).Take(PAGE_SIZE)
+                .Select(path => new SiteProperties(Path.GetFileName(path), path)), nextStartIndex < paths.Length ? nextStartIndex : -1);
         }
     }
 
     public class SPOSitePropertiesEnumerable : ClientObjectCollection<SiteProperties>
     {
-        internal SPOSitePropertiesEnumerable(System.Collections.Generic.IEnumerable<SiteProperties> sites) : base(sites)
+        internal SPOSitePropertiesEnumerable(System.Collections.Generic.IEnumerable<SiteProperties> sites, int nextStartIndex) : base(sites)
         {
+            NextStartIndex = nextStartIndex;
         }
+
+        // Where the next page starts, or -1 after the last page.
+        public int NextStartIndex { get; private set; }
     }
 
     public class SiteProperties

@@ -104,12 +104,17 @@ namespace SPOnlineDownloader.Tests
         [Fact]
         public void LoadSiteCollection_ListsTheTenantsSiteCollections()
         {
+            // More site collections than the tenant gives in one page.
+            string[] sites = new[] { "HR", "Sales" }.Concat(Enumerable.Range(0, 300).Select(i => "Site" + i.ToString("000"))).ToArray();
+            foreach (string strSite in sites)
+            {
+                Directory.CreateDirectory(Path.Combine(_tenant.Tenant, strSite));
+            }
             WithForm(form =>
             {
                 LoadSiteCollection(form);
 
-                Assert.Equal(new[] { Site("HR"), Site("Sales") },
-                    Find<ListBox>(form, "lstSiteCollection").Items.Cast<object>().Select(item => item.ToString()));
+                Assert.Equal(sites.Select(Site), Find<ListBox>(form, "lstSiteCollection").Items.Cast<object>().Select(item => item.ToString()));
             });
         }
 
