@@ -326,7 +326,7 @@ namespace SPOnlineDownloader
             }
         }
 
-        public bool LoadSite1(string SiteUrl, string userName, string password, string localPath)
+        public bool LoadSiteWithPermissions(string SiteUrl, string userName, string password, string localPath)
         {
             string strCollectionSiteTitle = string.Empty;
             string StrSubCollectionSiteUrl = string.Empty;
@@ -363,7 +363,7 @@ namespace SPOnlineDownloader
                             clientContext.Load(sharedDocumentsList);
 
                             string pathString = localPath + @"\" + strCollectionSiteTitle + @"\" + list.Title + @"\";
-                            GetFoldersAndFiles123(rootFolder, clientContext, pathString, list.Title, SiteUrl, userName, password);
+                            GetFoldersAndFilesWithPermissions(rootFolder, clientContext, pathString, list.Title, SiteUrl, userName, password);
                             _spLog.WriteToLogFile("Completed Download Sharepoint Document Library:" + list.Title);
                             blnLoadStatus = true;
                         }
@@ -391,7 +391,7 @@ namespace SPOnlineDownloader
             return blnLoadStatus;
         }
 
-        private static void GetFoldersAndFiles123(Folder mainFolder, ClientContext clientContext, string pathString,
+        private static void GetFoldersAndFilesWithPermissions(Folder mainFolder, ClientContext clientContext, string pathString,
             string strDocumentlibrary, string strSiteUrl, string strUserName, string strPassword)
         {
             try
@@ -411,7 +411,7 @@ namespace SPOnlineDownloader
                     {
                         string folderpath = string.Format(@"{0}{1}\", pathString, folder.Name);
                         Directory.CreateDirectory(folderpath);
-                        GetFoldersAndFiles123(folder, clientContext, folderpath, strDocumentlibrary, strSiteUrl, strUserName, strPassword);
+                        GetFoldersAndFilesWithPermissions(folder, clientContext, folderpath, strDocumentlibrary, strSiteUrl, strUserName, strPassword);
                     }
                 }
 

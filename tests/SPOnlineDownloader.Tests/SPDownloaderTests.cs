@@ -8,11 +8,11 @@ namespace SPOnlineDownloader.Tests
     public class SPDownloaderTests
     {
         [Fact]
-        public void LoadSite1_CopiesTheSiteWhileApplyingPermissions()
+        public void LoadSiteWithPermissions_CopiesTheSiteWhileApplyingPermissions()
         {
             using (var tenant = new TestTenant())
             {
-                Assert.True(new SPDownloader().LoadSite1(Path.Combine(tenant.Tenant, "HR") + "/", "admin@contoso.com", "secret", tenant.LocalPath));
+                Assert.True(new SPDownloader().LoadSiteWithPermissions(Path.Combine(tenant.Tenant, "HR") + "/", "admin@contoso.com", "secret", tenant.LocalPath));
 
                 Assert.Equal("leave", System.IO.File.ReadAllText(tenant.Local(@"HR\Documents\Policies", "leave.txt")));
                 Assert.Equal("notes", System.IO.File.ReadAllText(tenant.Local(@"HR\Team\Shared", "notes.txt")));
@@ -20,7 +20,7 @@ namespace SPOnlineDownloader.Tests
         }
 
         [Fact]
-        public void LoadSite1_FailsWhenAFileCannotBeWritten()
+        public void LoadSiteWithPermissions_FailsWhenAFileCannotBeWritten()
         {
             using (var tenant = new TestTenant())
             {
@@ -28,7 +28,7 @@ namespace SPOnlineDownloader.Tests
                 tenant.Write("tenant/HR/Pictures/logo.txt", "logo");
                 Directory.CreateDirectory(tenant.Local(@"HR\Pictures", "logo.txt"));
 
-                Assert.False(new SPDownloader().LoadSite1(Path.Combine(tenant.Tenant, "HR") + "/", "admin@contoso.com", "secret", tenant.LocalPath));
+                Assert.False(new SPDownloader().LoadSiteWithPermissions(Path.Combine(tenant.Tenant, "HR") + "/", "admin@contoso.com", "secret", tenant.LocalPath));
             }
         }
 
