@@ -76,13 +76,13 @@ namespace SPOnlineDownloader
 
                 SPOSitePropertiesEnumerable allSites = null;
 
-                SecureString passwordd = new SecureString();
+                SecureString securePassword = new SecureString();
                 foreach (var x in strpassword.ToCharArray())
                 {
-                    passwordd.AppendChar(x);
+                    securePassword.AppendChar(x);
                 }
 
-                SharePointOnlineCredentials credentials = new SharePointOnlineCredentials(userName, passwordd);
+                SharePointOnlineCredentials credentials = new SharePointOnlineCredentials(userName, securePassword);
 
                 // get tenant context
                 ClientContext adminContext = new ClientContext(SiteUrl);
@@ -140,15 +140,15 @@ namespace SPOnlineDownloader
             bool blnLoadStatus = false;
             try
             {
-                SecureString passwordd = new SecureString();
+                SecureString securePassword = new SecureString();
                 foreach (var x in password.ToCharArray())
                 {
-                    passwordd.AppendChar(x);
+                    securePassword.AppendChar(x);
                 }
 
                 using (var clientContext = new ClientContext(SiteUrl))
                 {
-                    clientContext.Credentials = new SharePointOnlineCredentials(userName, passwordd);
+                    clientContext.Credentials = new SharePointOnlineCredentials(userName, securePassword);
 
                     // web refers to Site Collection
                     Web web = clientContext.Web;
@@ -247,12 +247,12 @@ namespace SPOnlineDownloader
             {
                 ClientContext ctx = new ClientContext(strSiteUrl);
 
-                SecureString passwordd = new SecureString();
+                SecureString securePassword = new SecureString();
                 foreach (var x in strPassword.ToCharArray())
                 {
-                    passwordd.AppendChar(x);
+                    securePassword.AppendChar(x);
                 }
-                ctx.Credentials = new SharePointOnlineCredentials(strUserName, passwordd);
+                ctx.Credentials = new SharePointOnlineCredentials(strUserName, securePassword);
                 var groups = ctx.Web.SiteGroups;
                 ctx.Load(groups);
                 ctx.ExecuteQuery();
@@ -334,15 +334,15 @@ namespace SPOnlineDownloader
             bool blnLoadStatus = false;
             try
             {
-                SecureString passwordd = new SecureString();
+                SecureString securePassword = new SecureString();
                 foreach (var x in password.ToCharArray())
                 {
-                    passwordd.AppendChar(x);
+                    securePassword.AppendChar(x);
                 }
 
                 using (var clientContext = new ClientContext(SiteUrl))
                 {
-                    clientContext.Credentials = new SharePointOnlineCredentials(userName, passwordd);
+                    clientContext.Credentials = new SharePointOnlineCredentials(userName, securePassword);
 
                     // web refers to Site Collection
                     Web web = clientContext.Web;
@@ -445,12 +445,12 @@ namespace SPOnlineDownloader
             {
                 using (var context = new ClientContext(path))
                 {
-                    SecureString passwordd = new SecureString();
+                    SecureString securePassword = new SecureString();
                     foreach (var x in password.ToCharArray())
                     {
-                        passwordd.AppendChar(x);
+                        securePassword.AppendChar(x);
                     }
-                    context.Credentials = new SharePointOnlineCredentials(userName, passwordd);
+                    context.Credentials = new SharePointOnlineCredentials(userName, securePassword);
                     Web web = context.Web;
                     context.Load(web, website => website.Webs, website => website.Title);
                     context.ExecuteQuery();
@@ -484,15 +484,15 @@ namespace SPOnlineDownloader
             bool blnLoadStatus = false;
             try
             {
-                SecureString passwordd = new SecureString();
+                SecureString securePassword = new SecureString();
                 foreach (var x in password.ToCharArray())
                 {
-                    passwordd.AppendChar(x);
+                    securePassword.AppendChar(x);
                 }
 
                 using (var clientContext = new ClientContext(SiteUrl))
                 {
-                    clientContext.Credentials = new SharePointOnlineCredentials(userName, passwordd);
+                    clientContext.Credentials = new SharePointOnlineCredentials(userName, securePassword);
 
                     // web refers to Site Collection
                     Web web = clientContext.Web;
@@ -577,15 +577,15 @@ namespace SPOnlineDownloader
             bool blnLoadStatus = false;
             try
             {
-                SecureString passwordd = new SecureString();
+                SecureString securePassword = new SecureString();
                 foreach (var x in password.ToCharArray())
                 {
-                    passwordd.AppendChar(x);
+                    securePassword.AppendChar(x);
                 }
 
                 using (var clientContext = new ClientContext(SiteUrl))
                 {
-                    clientContext.Credentials = new SharePointOnlineCredentials(userName, passwordd);
+                    clientContext.Credentials = new SharePointOnlineCredentials(userName, securePassword);
 
                     // web refers to Site Collection
                     Web web = clientContext.Web;
