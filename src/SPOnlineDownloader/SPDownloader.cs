@@ -136,7 +136,7 @@ namespace SPOnlineDownloader
         {
             string strCollectionSiteTitle = string.Empty;
             string StrSubCollectionSiteUrl = string.Empty;
-            string StrSubCollectionSiteTitle = string.Empty;
+            string StrSubCollectionLocalPath = string.Empty;
             bool blnLoadStatus = false;
             try
             {
@@ -181,9 +181,9 @@ namespace SPOnlineDownloader
                     foreach (string eachweb in allWebs)
                     {
                         StrSubCollectionSiteUrl = eachweb.ToString();
-                        StrSubCollectionSiteTitle = localPath + @"\" + strCollectionSiteTitle;
+                        StrSubCollectionLocalPath = localPath + @"\" + strCollectionSiteTitle;
 
-                        GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionSiteTitle);
+                        GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionLocalPath);
 
                     }
                 }
@@ -330,7 +330,7 @@ namespace SPOnlineDownloader
         {
             string strCollectionSiteTitle = string.Empty;
             string StrSubCollectionSiteUrl = string.Empty;
-            string StrSubCollectionSiteTitle = string.Empty;
+            string StrSubCollectionLocalPath = string.Empty;
             bool blnLoadStatus = false;
             try
             {
@@ -376,9 +376,9 @@ namespace SPOnlineDownloader
                     foreach (string eachweb in allWebs)
                     {
                         StrSubCollectionSiteUrl = eachweb.ToString();
-                        StrSubCollectionSiteTitle = localPath + @"\" + strCollectionSiteTitle;
+                        StrSubCollectionLocalPath = localPath + @"\" + strCollectionSiteTitle;
 
-                        GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionSiteTitle);
+                        GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionLocalPath);
 
                     }
                 }
@@ -573,7 +573,7 @@ namespace SPOnlineDownloader
         {
             string strCollectionSiteTitle = string.Empty;
             string StrSubCollectionSiteUrl = string.Empty;
-            string StrSubCollectionSiteTitle = string.Empty;
+            string StrSubCollectionLocalPath = string.Empty;
             bool blnLoadStatus = false;
             try
             {
@@ -619,9 +619,9 @@ namespace SPOnlineDownloader
                     foreach (string eachweb in allWebs)
                     {
                         StrSubCollectionSiteUrl = eachweb.ToString();
-                        StrSubCollectionSiteTitle = localPath + @"\" + strCollectionSiteTitle;
+                        StrSubCollectionLocalPath = localPath + @"\" + strCollectionSiteTitle;
 
-                        GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionSiteTitle, true);
+                        GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionLocalPath, true);
                     }
                 }
             }
