@@ -195,47 +195,47 @@ namespace SPOnlineDownloader
                         if (i < workspace.Count())
                         {
 
-                            _spLog.WriteToLogFile("Looping Site collection" + workspace[i].ToString());
+                            _spLog.WriteToLogFile("Looping Site collection" + workspace[i]);
 
 
                             if (PROCESS == "NEWBACKUP")
                             {
-                                if (_spService.LoadSite(workspace[i].ToString(), _spService.UserName, _spService.Password, _spService.localPath))
+                                if (_spService.LoadSite(workspace[i], _spService.UserName, _spService.Password, _spService.localPath))
                                 {
-                                    _filePath = workspace[i].ToString();
-                                    _msg = workspace[i].ToString() + "....Successfuly Download!";
+                                    _filePath = workspace[i];
+                                    _msg = workspace[i] + "....Successfuly Download!";
                                     _successCounter = _successCounter + 1;
-                                    _spLog.WriteToLogFile("Completed Site collection" + workspace[i].ToString());
+                                    _spLog.WriteToLogFile("Completed Site collection" + workspace[i]);
                                 }
 
                                 else
                                 {
-                                    _filePath = workspace[i].ToString();
-                                    _msg = workspace[i].ToString() + "....Failed Downloading!";
+                                    _filePath = workspace[i];
+                                    _msg = workspace[i] + "....Failed Downloading!";
                                     _failCounter = _failCounter + 1;
 
-                                    _spLog.WriteToLogFile("Failed Site collection" + workspace[i].ToString());
+                                    _spLog.WriteToLogFile("Failed Site collection" + workspace[i]);
                                 }
 
                             }
 
                             else
                             {
-                                if (_spService.LoadSiteIncrementDownload(workspace[i].ToString(), _spService.UserName, _spService.Password, _spService.localPath))
+                                if (_spService.LoadSiteIncrementDownload(workspace[i], _spService.UserName, _spService.Password, _spService.localPath))
                                 {
-                                    _filePath = workspace[i].ToString();
-                                    _msg = workspace[i].ToString() + "....Successfuly Incremental Download!";
+                                    _filePath = workspace[i];
+                                    _msg = workspace[i] + "....Successfuly Incremental Download!";
                                     _successCounter = _successCounter + 1;
-                                    _spLog.WriteToLogFile("Completed Site collection Incremental Download" + workspace[i].ToString());
+                                    _spLog.WriteToLogFile("Completed Site collection Incremental Download" + workspace[i]);
                                 }
 
                                 else
                                 {
-                                    _filePath = workspace[i].ToString();
-                                    _msg = workspace[i].ToString() + "....Failed Incremental Downloading!";
+                                    _filePath = workspace[i];
+                                    _msg = workspace[i] + "....Failed Incremental Downloading!";
                                     _failCounter = _failCounter + 1;
 
-                                    _spLog.WriteToLogFile("Failed Site collection Incremental Download" + workspace[i].ToString());
+                                    _spLog.WriteToLogFile("Failed Site collection Incremental Download" + workspace[i]);
                                 }
 
 
@@ -675,46 +675,46 @@ namespace SPOnlineDownloader
                         if (i < workspace.Count())
                         {
 
-                            _spLog.WriteToLogFile("Looping Site collection" + workspace[i].ToString());
+                            _spLog.WriteToLogFile("Looping Site collection" + workspace[i]);
 
 
                             if (PROCESS == "NEWBACKUP")
                             {
-                                if (_spService.LoadSite(workspace[i].ToString(), _spService.UserName, _spService.Password, _spService.localPath))
+                                if (_spService.LoadSite(workspace[i], _spService.UserName, _spService.Password, _spService.localPath))
                                 {
-                                    _filePath = workspace[i].ToString();
-                                    _msg = workspace[i].ToString() + "....Successfuly Download!";
+                                    _filePath = workspace[i];
+                                    _msg = workspace[i] + "....Successfuly Download!";
                                     _successCounter = _successCounter + 1;
-                                    _spLog.WriteToLogFile("Completed Site collection" + workspace[i].ToString());
+                                    _spLog.WriteToLogFile("Completed Site collection" + workspace[i]);
                                 }
 
                                 else
                                 {
-                                    _filePath = workspace[i].ToString();
-                                    _msg = workspace[i].ToString() + "....Failed Downloading!";
+                                    _filePath = workspace[i];
+                                    _msg = workspace[i] + "....Failed Downloading!";
                                     _failCounter = _failCounter + 1;
 
-                                    _spLog.WriteToLogFile("Failed Site collection" + workspace[i].ToString());
+                                    _spLog.WriteToLogFile("Failed Site collection" + workspace[i]);
                                 }
 
                             }
                             else
                             {
-                                if (_spService.LoadSiteIncrementDownload(workspace[i].ToString(), _spService.UserName, _spService.Password, _spService.localPath))
+                                if (_spService.LoadSiteIncrementDownload(workspace[i], _spService.UserName, _spService.Password, _spService.localPath))
                                 {
-                                    _filePath = workspace[i].ToString();
-                                    _msg = workspace[i].ToString() + "....Successfuly Incremental Download!";
+                                    _filePath = workspace[i];
+                                    _msg = workspace[i] + "....Successfuly Incremental Download!";
                                     _successCounter = _successCounter + 1;
-                                    _spLog.WriteToLogFile("Completed Site collection Incremental Download" + workspace[i].ToString());
+                                    _spLog.WriteToLogFile("Completed Site collection Incremental Download" + workspace[i]);
                                 }
 
                                 else
                                 {
-                                    _filePath = workspace[i].ToString();
-                                    _msg = workspace[i].ToString() + "....Failed Incremental Downloading!";
+                                    _filePath = workspace[i];
+                                    _msg = workspace[i] + "....Failed Incremental Downloading!";
                                     _failCounter = _failCounter + 1;
 
-                                    _spLog.WriteToLogFile("Failed Site collection Incremental Download" + workspace[i].ToString());
+                                    _spLog.WriteToLogFile("Failed Site collection Incremental Download" + workspace[i]);
                                 }
 
 

@@ -180,7 +180,7 @@ namespace SPOnlineDownloader
                 {
                     foreach (string eachweb in allWebs)
                     {
-                        StrSubCollectionSiteUrl = eachweb.ToString();
+                        StrSubCollectionSiteUrl = eachweb;
                         StrSubCollectionLocalPath = localPath + @"\" + strCollectionSiteTitle;
 
                         GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionLocalPath);
@@ -375,7 +375,7 @@ namespace SPOnlineDownloader
                 {
                     foreach (string eachweb in allWebs)
                     {
-                        StrSubCollectionSiteUrl = eachweb.ToString();
+                        StrSubCollectionSiteUrl = eachweb;
                         StrSubCollectionLocalPath = localPath + @"\" + strCollectionSiteTitle;
 
                         GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionLocalPath);
@@ -618,7 +618,7 @@ namespace SPOnlineDownloader
                 {
                     foreach (string eachweb in allWebs)
                     {
-                        StrSubCollectionSiteUrl = eachweb.ToString();
+                        StrSubCollectionSiteUrl = eachweb;
                         StrSubCollectionLocalPath = localPath + @"\" + strCollectionSiteTitle;
 
                         GetSubSiteDocumentLibrary(StrSubCollectionSiteUrl, userName, password, StrSubCollectionLocalPath, true);
