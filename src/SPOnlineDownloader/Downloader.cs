@@ -632,8 +632,8 @@ namespace SPOnlineDownloader
             try
             {
                 // Parse strings into DateTime objects.
-                DateTime localPathDate = DateTime.Parse(Convert.ToDateTime(strlocalPathDate).ToString());
-                DateTime spFileDate = DateTime.Parse(Convert.ToDateTime(strSPFileDate).ToString());
+                DateTime localPathDate = Convert.ToDateTime(strlocalPathDate);
+                DateTime spFileDate = Convert.ToDateTime(strSPFileDate);
 
                 // Compare the dates.
                 int compareVal = DateTime.Compare(localPathDate, spFileDate);

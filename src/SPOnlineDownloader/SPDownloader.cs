@@ -676,8 +676,7 @@ namespace SPOnlineDownloader
                     {
                         DateTime localWriteTime = System.IO.File.GetLastWriteTimeUtc(fileNamePath);
 
-                        var d1 = localWriteTime.ToString();
-                        if (DateCompare(d1, strSPFileDate))
+                        if (DateCompare(localWriteTime.ToString(), strSPFileDate))
                         {
                             //Copy File to the location
                             var fileInfo = Microsoft.SharePoint.Client.File.OpenBinaryDirect(clientContext, fileRef);
@@ -719,8 +718,8 @@ namespace SPOnlineDownloader
             bool blnIsFileNeedDownload = false;
             try
             {
-                DateTime dt1 = DateTime.Parse(Convert.ToDateTime(strlocalPathDate).ToString());
-                DateTime dt2 = DateTime.Parse(Convert.ToDateTime(strSPFileDate).ToString());
+                DateTime dt1 = Convert.ToDateTime(strlocalPathDate);
+                DateTime dt2 = Convert.ToDateTime(strSPFileDate);
                 int result = System.DateTime.Compare(dt1, dt2);
                 if (result < 0)
                 {
