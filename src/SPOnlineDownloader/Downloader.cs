@@ -627,7 +627,6 @@ namespace SPOnlineDownloader
         public static bool DateCompare(string strlocalPathDate, string strSPFileDate)
         {
             bool retVal = false;
-            string sMessage = string.Empty;
 
             try
             {
@@ -647,7 +646,6 @@ namespace SPOnlineDownloader
             }
             catch (Exception)
             {
-                sMessage = "Invalid Date and Time entered.";
             }
 
             return retVal;
