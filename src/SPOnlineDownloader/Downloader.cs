@@ -94,10 +94,6 @@ namespace SPOnlineDownloader
                                         lstViewer.Clear();
                                         lblStartsOn.Text = _startDate.ToString("dd/MM/yyyy  HH:mm:ss");
                                         _spLog.WriteToLogFile("Download process Started");
-                                    }
-
-                                    if (!DownloadBackgroundWorker.IsBusy)
-                                    {
                                         lblStatus.Text = "Running...";
                                         if (workspace.Count != 0)
                                         {
@@ -530,6 +526,7 @@ namespace SPOnlineDownloader
                             {
                                 if (lstSiteCollection.Items.Count > 0)
                                 {
+                                    lblStatus.Text = "Running...";
                                     if (!IncreDownloadBackgroundWorker.IsBusy)
                                     {
                                         _startDate = System.DateTime.Now;
@@ -546,13 +543,6 @@ namespace SPOnlineDownloader
                                         lstViewer.Clear();
                                         lblStartsOn.Text = _startDate.ToString("dd/MM/yyyy  HH:mm:ss");
                                         _spLog.WriteToLogFile("Incremental Download process Started");
-                                    }
-
-
-
-                                    lblStatus.Text = "Running...";
-                                    if (!IncreDownloadBackgroundWorker.IsBusy)
-                                    {
 
                                         if (workspace.Count != 0)
                                         {
